@@ -10,6 +10,15 @@ namespace DaldaTra
   {
     protected unsafe void* m_status;
     protected System.String no_native_object;
+    public unsafe acStatus()
+    {
+      no_native_object = "The native status object has been released.";
+      m_status = Module1.CreateStatusObject();
+    }
+    ~acStatus()
+    {
+      Dispose(false);
+    }
     internal unsafe void* GetNativeObject()
     {
       if (m_status == null) {
