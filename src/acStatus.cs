@@ -114,17 +114,14 @@ namespace DaldaTra
           throw new System.Exception(no_native_object);
         }
         // Any positive stored value reads as true, while the setter only writes 1 or 0.
-        bool retval = *(int*)((byte*)m_status + 33324) > 0?true:false;
-        return retval;
+        return *(int*)((byte*)m_status + 33324) > 0;
       }
       [param: MarshalAs(UnmanagedType.U1)]
       set {
         if (m_status == null) {
           throw new System.Exception(no_native_object);
         }
-        int tmp0 = value?1:0;
-        int boolToIntVal0 = tmp0;
-        *(int*)((byte*)m_status + 33324) = boolToIntVal0;
+        *(int*)((byte*)m_status + 33324) = value?1:0;
       }
     }
     public unsafe System.String Message
