@@ -137,16 +137,15 @@ namespace DaldaTra
           throw new System.Exception(no_native_object);
         }
         char* str = MarshalStringW(value);
-        tagStatus* status = (tagStatus*)this.m_status;
         if (str != null) {
           // Copies at most 4096 UTF-16 chars including the terminator, which is 8192 bytes, the
           // offset where ComputerID begins.
-          Module1.wcscpy_s((char*)status, 4096, str);
+          Module1.wcscpy_s((char*)m_status, 4096, str);
         }
         else {
-          *(char*)status = '\0';
+          *(char*)m_status = '\0';
         }
-        Module1.free((void*)str);
+        Module1.free(str);
       }
     }
     public unsafe DaldaTra.Authorizer2Products AuthorizedProduct
