@@ -216,12 +216,7 @@ namespace DaldaTra
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (disposing) {
-        InternalDispose();
-      }
-      else {
-        InternalDispose();
-      }
+      InternalDispose();
     }
     public void Dispose()
     {
